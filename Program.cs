@@ -58,9 +58,8 @@ public static class Program
             MonoBehaviour.Frame(clicked);
             clicked = null;
             var chan = Object.FindObjectOfType<ChanScript>();
-            var anim = chan.anim;
             // Clip events: "reset" and the dances end after 2 s of animation time.
-            if (anim && anim.state is not ("idle" or "fail") && (anim.time += Time.deltaTime * anim.speed) >= 2)
+            if (chan.anim && chan.anim.state is not ("idle" or "fail") && (chan.anim.time += Time.deltaTime * chan.anim.speed) >= 2)
             {
                 chan.NewDance();
             }

@@ -10,7 +10,7 @@ public class GameTests
         return Object.FindObjectOfType<GameManager>();
     }
 
-    static string Click(GameObject note) => Program.Do($"click {note.transform.position.x} {note.transform.position.y}");
+    static void Click(GameObject note) => Program.Do($"click {note.transform.position.x} {note.transform.position.y}");
 
     [Fact]
     public void KeyStartsRoundWithFunNotesAndDances()
@@ -23,7 +23,7 @@ public class GameTests
         var fun = game.funBar.GetComponent<UnityEngine.UI.Slider>().value;
         Assert.Equal((0.5f + fun / 2, 0.3f + fun * 0.7f, 0.2f * fun, 500 * fun), (game.chan.anim.speed, game.funBar.bg.color.g, game.GetComponent<AudioSource>().volume, game.ambient.emission.rateOverTime));
         var note = Program.Notes()[0];
-        Assert.True(note.transform.position is { x: >= -8 and <= 8, y: >= -4 and <= 4 });
+        Assert.True(note.transform.position is { x: >= -8 and <= 8, y: >= -4 and <= 4 } && game.noteSpawner.frequency < 1);
         Click(note);
         Assert.False(note);
         Program.Do("click 99 99");
